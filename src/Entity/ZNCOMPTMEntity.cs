@@ -1,0 +1,24 @@
+using System;
+
+using Dot.StreamObject;
+
+namespace Ixlelin.Entity
+{
+	/// <summary>
+	/// ZNCOMPTM - Company master
+	/// </summary>
+	public class ZNCOMPTMEntity : EntityObject
+	{
+		private string _COMP_CODE = "";
+		[AttributeMapping(TableName="ZNCOMPTM", ColumnName="COMP_CODE")]
+		public string COMP_CODE
+		{
+			get { return _COMP_CODE; }
+			set { _COMP_CODE = value; }
+		}
+
+		public ZNCOMPTMEntity()
+		{
+		}
+	}
+}
