@@ -82,7 +82,7 @@ namespace Ixlelin.UserPanel
 		            	_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "PR_DT";
 
                   	_UID08030BV.ZZPanels["UID08030B", "lookup"] = _UID08030BV.ZZLookup;
-                   _UID08030BV.ZZPanels["UID08030B", "column"] = _UID08030BV.ZZLookup;
+                   _UID08030BV.ZZPanels["UID08030B", "column"] = _UID08030BV.ZZWebOption;
                         }
 				}
             else if (cDefined_Code == "PICKUP")

@@ -353,7 +353,9 @@ namespace Ixlelin.Framework.UI
 			writer.Write("<ul class=\"ZZExceptions\">" + string.Concat(Exceptions.Select(e => "<li>" + Html.E(e.Name + " " + e.Logistic + " " + e.Refx) + "</li>")) + "</ul>");
 			foreach (XForm f in forms) writer.Write(f.Render(status));
 			foreach (WebCellsPanel l in lists) writer.Write(l.Render());
-			writer.Write("</form><form method=\"post\" action=\"" + Html.E(UID_CODE) + "\" id=\"ZZBLANK\">" + state + "</form>");
+			// The blank form (New) keeps only the fields that cannot be typed in ADDNEW.
+			writer.Write("</form><form method=\"post\" action=\"" + Html.E(UID_CODE) + "\" id=\"ZZBLANK\">" + state + string.Concat(forms.SelectMany(f => f.Objects)
+				.Where(c => c.Posted && !c.STATUS_CODE.Split(',').Contains("ADDNEW")).Select(c => Html.Hidden(c.Name, c.Text))) + "</form>");
 		}
 	}
 }
