@@ -67,7 +67,7 @@ namespace Ixlelin.Framework.UI
 		{
 			if (Hidden) return Html.Hidden(Name, Text);
 			bool editable = STATUS_CODE.Split(',').Contains(viewStatus);
-			string attrs = " name=\"" + Html.E(Name) + "\"" + (editable ? "" : " readonly=\"readonly\"") + (Compulsory ? " required=\"required\"" : "")
+			string attrs = " name=\"" + Html.E(Name) + "\"" + (editable ? "" : " readonly=\"readonly\"") + (Compulsory ? " data-compulsory=\"true\"" : "")
 				+ (Title == "" ? "" : " title=\"" + Html.E(Title) + "\"") + (OnBlurEvents == "" ? "" : " data-onblur=\"" + Html.E(OnBlurEvents) + "\"")
 				+ (Browser == null ? "" : " data-uget=\"" + Html.E(Browser.UGET_CODE) + "\" data-active-field=\"" + Html.E(Browser.ACTIVE_FIELD) + "\"");
 			return Input(attrs, editable);

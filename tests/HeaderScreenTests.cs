@@ -117,7 +117,7 @@ namespace Ixlelin.Tests
 		{
 			Sql("INSERT INTO ZZDEFAULT VALUES ('UID08030A', 'COMP_CODE', 'C1'), ('UID08030A', 'REQ_QTY', '12'), ('UID08030A', 'CTR_CODE', 'XX')");
 			string page = Header("IsPostBack=1", "ZZEventArgs=DEFAULT", "ZZEventStatus=ADDNEW", "Txt_PRVHDTM_CTR_CODE=CC1");
-			Assert.Contains("name=\"Txt_PRVHDTM_COMP_CODE\" required=\"required\"", page);
+			Assert.Contains("name=\"Txt_PRVHDTM_COMP_CODE\" data-compulsory=\"true\"", page);
 			Assert.Matches("name=\"Txt_PRVHDTM_COMP_CODE\"[^>]*value=\"C1\"", page);
 			Assert.Matches("name=\"Txt_PRVHDTM_REQ_QTY\"[^>]*value=\"12\"", page);
 			Assert.Matches("name=\"Txt_PRVHDTM_CTR_CODE\"[^>]*value=\"CC1\"", page);
