@@ -723,6 +723,7 @@ namespace Ixlelin.UserPanel
 
 			if (objFUN.BTNS != null)
 			{
+				oWindow.AddToolBar(objFUN.BTNS);
 			}
 			ZZBTNS objPRINT = new ZZBTNS();
 			objPRINT.BTNS_CODE = "ADVANCE;UID08030A";

@@ -30,7 +30,7 @@ namespace Ixlelin.Tests
 		{
 			string page = Header("lnk_PRVHDTM_PR_NO=PR000002");
 			Assert.Matches("name=\"Txt_PRVHDTM_ITEM_NO\" readonly=\"readonly\"[^>]*value=\"IT2\"", page);
-			Assert.Equal(new[] { "|&lt;", "&lt;", "&gt;", "&gt;|", "New", "Edit", "Delete", "Look up" }, Buttons(page));
+			Assert.Equal(new[] { "Explode materials", "|&lt;", "&lt;", "&gt;", "&gt;|", "New", "Edit", "Delete", "Look up" }, Buttons(page));
 			Assert.Contains("<tr class=\"ZZPointer\"><td><button type=\"submit\" formaction=\"UID08030A?ZZEventArgs=RETRIEVE%3bPICKUP&amp;ZZEventStatus=VIEW&amp;ZZEventOpts="
 				+ System.Web.HttpUtility.UrlEncode(ZZGeneral.Base64Encoder("PR_NO=PR000002")), page);
 			Assert.Contains("<td>PR000015</td>", page);
