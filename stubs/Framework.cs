@@ -52,7 +52,7 @@ namespace Ixlelin.Framework
 		public string ZZLiveBlock { get; set; } = "";
 		public StreamContext Trans { get; set; }
 
-		public string ToString(string value) { return (value ?? "").Trim(); }
+		public string ToString(string value) { return value ?? ""; }
 		public string ToString(int value) { return value.ToString(CultureInfo.InvariantCulture); }
 		public string ToString(decimal value) { return value.ToString("0.##########", CultureInfo.InvariantCulture); }
 		public string ToString(DateTime value) { return value == DateTime.MinValue ? "" : value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture); }
@@ -166,7 +166,7 @@ namespace Ixlelin.Framework
 			string text = row.getValue("DEFAULT_VALUE");
 			if (typeof(T) == typeof(int)) value = convert.ToInt(text);
 			else if (typeof(T) == typeof(decimal)) value = convert.ToDecimal(text);
-			else if (typeof(T) == typeof(DateTime)) value = text.ToUpperInvariant() == "TODAY" ? DateTime.Today : convert.ToDateTime(text);
+			else if (typeof(T) == typeof(DateTime)) value = convert.ToDateTime(text);
 			else value = text;
 			return (T)value;
 		}

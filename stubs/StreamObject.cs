@@ -385,8 +385,8 @@ namespace Dot.StreamObject
 		public void XDeclare(AttributeMapping column) { Columns.Add(column); }
 		public void XDeclareFinal() { }
 		public void AddNew() { row = new Dictionary<string, object>(); }
-		public object this[string name] { get { return row[name]; } set { row[name] = value; } }
-		public string PK_DATA { get { return (string)row["PK_DATA"]; } set { row["PK_DATA"] = value; } }
+		public object this[string name] { set { row[name] = value; } }
+		public string PK_DATA { set { row["PK_DATA"] = value; } }
 		public void Update() { Rows.Add(row); }
 	}
 

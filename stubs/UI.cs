@@ -59,7 +59,6 @@ namespace Ixlelin.Framework.UI
 		public string UGET_CODE { get; set; } = "";
 		public string Title { get; set; } = "";
 		public WebBrowser Browser { get; set; }
-		internal virtual bool Posted { get { return true; } }
 
 		internal bool Hidden { get { return STATUS_CODE == "HIDDEN"; } }
 
@@ -106,10 +105,9 @@ namespace Ixlelin.Framework.UI
 		internal override string Input(string attrs, bool editable) { return Html.Hidden(Name, Text); }
 	}
 
-	/// <summary>A caption with its text, shown and not posted.</summary>
+	/// <summary>A caption with its text, shown and not posted (XForm.AuthObject).</summary>
 	public class WebCaption : AComponent
 	{
-		internal override bool Posted { get { return false; } }
 		internal override string Input(string attrs, bool editable) { return "<span id=\"" + Html.E(Name) + "\">" + Html.E(Text) + "</span>"; }
 	}
 
@@ -328,7 +326,7 @@ namespace Ixlelin.Framework.UI
 		/// <summary>Fills every control's Text from the request.</summary>
 		public void OnInit(HttpContext context)
 		{
-			foreach (AComponent c in forms.SelectMany(f => f.Objects).Where(c => c.Posted)) c.Text = context.Request[c.Name] ?? "";
+			foreach (AComponent c in forms.SelectMany(f => f.Objects)) c.Text = context.Request[c.Name] ?? "";
 			if (lookup != null)
 			{
 				lookup.Text = context.Request[lookup.Name] ?? "";
@@ -355,7 +353,7 @@ namespace Ixlelin.Framework.UI
 			foreach (WebCellsPanel l in lists) writer.Write(l.Render());
 			// The blank form (New) keeps only the fields that cannot be typed in ADDNEW.
 			writer.Write("</form><form method=\"post\" action=\"" + Html.E(UID_CODE) + "\" id=\"ZZBLANK\">" + state + string.Concat(forms.SelectMany(f => f.Objects)
-				.Where(c => c.Posted && !c.STATUS_CODE.Split(',').Contains("ADDNEW")).Select(c => Html.Hidden(c.Name, c.Text))) + "</form>");
+				.Where(c => !c.STATUS_CODE.Split(',').Contains("ADDNEW")).Select(c => Html.Hidden(c.Name, c.Text))) + "</form>");
 		}
 	}
 }

@@ -80,8 +80,6 @@ namespace Ixlelin.Framework.Util
 			set { values[name] = value ?? ""; }
 		}
 
-		public IEnumerable<string> Names { get { return values.Keys; } }
-
 		public string getValue(string name)
 		{
 			string v;
