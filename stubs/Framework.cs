@@ -282,7 +282,7 @@ namespace Ixlelin.Framework
 		{
 			if (string.IsNullOrEmpty(columns) || string.IsNullOrEmpty(text)) return;
 			IEnumerable<string> list = mode == "ZZLOOKUP_ANY_COLUMN" ? columns.Split(';').Where(c => c != "") : new[] { columns };
-			values.Add("%" + text.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "%");
+			values.Add(Condition.Contains(text));
 			where.Add("(" + string.Join(" OR ", list.Select(c => Column(c) + " LIKE @p" + (values.Count - 1) + " ESCAPE '\\'")) + ")");
 		}
 

@@ -114,8 +114,13 @@ namespace Dot.StreamObject
 		public void Expression(string column, string text)
 		{
 			if (string.IsNullOrEmpty(column)) return;
-			string like = "%" + (text ?? "").Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "%";
-			terms.Add(new KeyValuePair<string, object>(map.Column(column) + " LIKE {0} ESCAPE '\\'", like));
+			terms.Add(new KeyValuePair<string, object>(map.Column(column) + " LIKE {0} ESCAPE '\\'", Contains(text)));
+		}
+
+		/// <summary>The LIKE pattern (escaped with \) of a text contained anywhere.</summary>
+		internal static string Contains(string text)
+		{
+			return "%" + (text ?? "").Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "%";
 		}
 
 		public Condition NewCondition()
