@@ -33,8 +33,18 @@ namespace Ixlelin.Framework
 		public string Sender { get; set; } = "";
 	}
 
+	/// <summary>To System.Diagnostics.Trace.</summary>
 	public static class ZZTrace
 	{
+		/// <summary>Trace reads its settings on first use; under Mono that throws while a host's own HttpContext is current.</summary>
+		static ZZTrace()
+		{
+			HttpContext current = HttpContext.Current;
+			HttpContext.Current = null;
+			try { System.Diagnostics.TraceListenerCollection listeners = System.Diagnostics.Trace.Listeners; }
+			finally { HttpContext.Current = current; }
+		}
+
 		public static bool IXLELIN_DEBUG_LOG { get; set; }
 
 		public static void Debug(string file, string message)
