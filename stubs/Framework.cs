@@ -132,12 +132,18 @@ namespace Ixlelin.Framework
 				+ " FROM ZZDATAPROFILE WHERE LOGON_ID = @p0 AND TABLE_NAME = @p1", ZZLOGON_ID ?? "", table).FirstOrDefault() ?? new VContexts();
 		}
 
+		/// <summary>ZSECURITY_CODEn and its value for each non-empty code of the profile of a table.</summary>
+		internal IEnumerable<KeyValuePair<string, string>> Codes(string table)
+		{
+			VContexts profile = Profile(table);
+			for (int i = 1; i <= 6; i++)
+				if (profile.getValue("SECURITY_CODE" + i) != "") yield return new KeyValuePair<string, string>("ZSECURITY_CODE" + i, profile.getValue("SECURITY_CODE" + i));
+		}
+
 		/// <summary>Adds ZSECURITY_CODEn = value for each non-empty code of the profile of the condition's table.</summary>
 		public void AccessCondition(Condition condition)
 		{
-			VContexts profile = Profile(condition.Table);
-			for (int i = 1; i <= 6; i++)
-				if (profile.getValue("SECURITY_CODE" + i) != "") condition.Equals("ZSECURITY_CODE" + i, profile.getValue("SECURITY_CODE" + i));
+			foreach (KeyValuePair<string, string> code in Codes(condition.Table)) condition.Equals(code.Key, code.Value);
 		}
 
 		public void UpdateCondition(Condition condition) { AccessCondition(condition); }
@@ -296,10 +302,18 @@ namespace Ixlelin.Framework
 			where.Add("(" + string.Join(" OR ", list.Select(c => Column(c) + " LIKE @p" + (values.Count - 1) + " ESCAPE '\\'")) + ")");
 		}
 
-		internal void AddEquals(string column, string value)
+		internal void AddEquals(string column, string value) { AddTerm(Column(column), value); }
+
+		/// <summary>The logon's data profile of the query's table, as AccessCondition gives it to a retrieve.</summary>
+		internal void AddProfile(ZZDataPermission permission)
+		{
+			foreach (KeyValuePair<string, string> code in permission.Codes(Table)) AddTerm(code.Key, code.Value);
+		}
+
+		void AddTerm(string column, string value)
 		{
 			values.Add(value ?? "");
-			where.Add(Column(column) + " = @p" + (values.Count - 1));
+			where.Add(column + " = @p" + (values.Count - 1));
 		}
 
 		public void Make()

@@ -225,6 +225,7 @@ namespace Ixlelin.Framework.UI
 		readonly List<Action<ZZQLite>> clauses = new List<Action<ZZQLite>>();
 		Wxf rows = new Wxf();
 		int page;
+		string liveBlock = "";
 		public VContexts VIEW_STATUS { get; set; } = new VContexts();
 		public string ZZMUKI_EDITION { get; set; } = "";
 		public string Name { get; set; } = "Wxf";
@@ -246,20 +247,27 @@ namespace Ixlelin.Framework.UI
 			int.TryParse(context.Request[Name + "_PAGE"], out page);
 			page = Math.Max(page, 0);
 			VIEW_STATUS["PAGE"] = page.ToString();
+			liveBlock = context.Request["ZZLiveBlock"] ?? "";
 		}
 
 		public void AddXWhereClause(string mode, string columns, string text) { clauses.Add(q => q.AddXWhereClause(mode, columns, text)); }
 
 		public void AddSimpleWhereClause(string table, string column, string value) { clauses.Add(q => q.AddEquals(table + "." + column, value)); }
 
+		/// <summary>The page's rows, only for a logon with the ACCESS right on the screen, and only those of its data profile.</summary>
 		public void Process()
 		{
+			XLiveManagement live = XLiveManagement.getInstance();
+			live.DbName = DbName;
+			string logon = live[liveBlock].getValue("LOGON_ID");
+			rows = new Wxf();
+			if (!new ZZDocsPermission { Trans = Trans }.AccessRight(UID_CODE, logon, "ACCESS")) return;
 			ZZQLite query = new ZZQLite(Trans, USQL_CODE) { Restrict = PageSize + 1, Offset = page * PageSize };
 			clauses.ForEach(c => c(query));
+			query.AddProfile(new ZZDataPermission { Trans = Trans, ZZLOGON_ID = logon });
 			query.Make();
 			QueryRows cursor = new QueryRows(Trans) { CommandText = query.SQLStatement };
 			cursor.Open();
-			rows = new Wxf();
 			rows.XDeclareStart();
 			query.AttributeMappings.ForEach(rows.XDeclare);
 			string[] keys = Trans.KeyColumns(query.Table);

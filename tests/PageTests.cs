@@ -62,6 +62,17 @@ namespace Ixlelin.Tests
 		}
 
 		[Fact]
+		public void TheListShowsOnlyWhatTheLogonMayRetrieve()
+		{
+			Sql("UPDATE PRVHDTM SET ZSECURITY_CODE1 = 'S1' WHERE PR_NO = 'PR000003'; INSERT INTO ZZDATAPROFILE (LOGON_ID, TABLE_NAME, SECURITY_CODE1) VALUES ('U1', 'PRVHDTM', 'S1')");
+			string page = Header();
+			Assert.Contains("<td>PR000003</td>", page);
+			Assert.DoesNotContain("<td>PR000002</td>", page);
+			Revoke("UID08030A", "ACCESS");
+			Assert.DoesNotContain("<td>PR000003</td>", Header());
+		}
+
+		[Fact]
 		public void SecurityCaptionsAndUserDefinedFieldsShowWhenGranted()
 		{
 			Sql("INSERT INTO ZZCDF (UID_CODE, CDF_CODE, CDF_TP_CODE, STATUS_CODE, CDF_NAME01, ORDINAL) VALUES ('UID08030A', 'COLOR', 'L', 'ADDNEW,UPDATE', 'Colour', 105500)");
