@@ -287,6 +287,7 @@ namespace Ixlelin.UserPanel
 			}
 			catch(Exception e)
 			{
+				_UID08030AV.Exceptions.Add(new LogisticException("UID08030A", e.Message, ""));
 				ZZTrace.Error(ZFILE_NAME, e);
 				try
 				{

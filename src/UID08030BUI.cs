@@ -288,7 +288,7 @@ namespace Ixlelin.UserPanel
 				{
 
                         // Business errors are passed to the view so the user sees them; other
-                        // exceptions are only logged.
+                        // exceptions are passed on as the screen's own error below.
                         _UID08030BV.Exceptions.Add(le);                        
 
 				ZZTrace.Error(ZFILE_NAME, le);
@@ -303,6 +303,7 @@ namespace Ixlelin.UserPanel
 				}
 			catch(Exception ue)
 				{
+				_UID08030BV.Exceptions.Add(new LogisticException("UID08030B", ue.Message, ""));
 				ZZTrace.Error(ZFILE_NAME, ue);
 				try
 					{

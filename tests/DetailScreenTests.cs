@@ -129,6 +129,9 @@ namespace Ixlelin.Tests
 				.Select((v, i) => i == 1 ? (object)System.Convert.ToDecimal(v) : v).ToArray());
 			Assert.Equal("PR000001-002", Shown(Event("DELETE")));
 			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM PRVDTLM WHERE PR_DT = 'PR000001-001'"));
+			Sql("CREATE TRIGGER FAILS BEFORE DELETE ON PRVDTLM BEGIN SELECT RAISE(ABORT, 'disk is full'); END");
+			Assert.Matches("<li>UID08030B [^<]*disk is full", Event("DELETE", "PR000001-002"));
+			Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM PRVDTLM WHERE PR_DT = 'PR000001-002'"));
 		}
 
 		[Fact]

@@ -154,6 +154,8 @@ namespace Ixlelin.Tests
 			Assert.Contains("Item three", page);
 			object[] row = Rows("SELECT ITEM_NO, PR_ODTP_RMKS, ZCHG_USER, ZCHG_DATE IS NOT NULL FROM PRVHDTM WHERE PR_NO = 'PR000001'")[0];
 			Assert.Equal(new object[] { "IT3", "saved", "U1", 1L }, row);
+			Sql("CREATE TRIGGER FAILS BEFORE UPDATE ON PRVHDTM BEGIN SELECT RAISE(ABORT, 'disk is full'); END");
+			Assert.Matches("<li>UID08030A [^<]*disk is full", Save("UPDATE", "UPDATE", "PR000002"));
 		}
 
 		[Fact]
