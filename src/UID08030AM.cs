@@ -673,6 +673,7 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
             objRetrieveEntity = new CriteriaRetrieve(typeof(PRVHDTMEntity));
             objCondition = objRetrieveEntity.NewCondition() ;
             objCondition.Equals("PR_NO", _Entity.PR_NO);
+            _DataPermission.TABLE_NAME = "PRVHDTM";
             _DataPermission.UpdateCondition(objCondition);
 
         EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity) ;

@@ -616,6 +616,7 @@ public class UID08030BM : BLogic
 		objCondition.Equals("PR_DT", _Entity.PR_DT); //輸入之KEY值
 		// UpdateCondition limits the lookup to rows this user may change. A row outside that scope
 		// is reported as DataNotFd, the same as a missing row.
+		_DataPermission.TABLE_NAME = "PRVDTLM";
 		_DataPermission.UpdateCondition(objCondition);
 
 		EntityObject oEntity;

@@ -140,10 +140,10 @@ namespace Ixlelin.Framework
 				if (profile.getValue("SECURITY_CODE" + i) != "") yield return new KeyValuePair<string, string>("ZSECURITY_CODE" + i, profile.getValue("SECURITY_CODE" + i));
 		}
 
-		/// <summary>Adds ZSECURITY_CODEn = value for each non-empty code of the profile of the condition's table.</summary>
+		/// <summary>Adds ZSECURITY_CODEn = value for each non-empty code of the profile of TABLE_NAME.</summary>
 		public void AccessCondition(Condition condition)
 		{
-			foreach (KeyValuePair<string, string> code in Codes(condition.Table)) condition.Equals(code.Key, code.Value);
+			foreach (KeyValuePair<string, string> code in Codes(TABLE_NAME)) condition.Equals(code.Key, code.Value);
 		}
 
 		public void UpdateCondition(Condition condition) { AccessCondition(condition); }

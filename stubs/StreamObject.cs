@@ -104,8 +104,6 @@ namespace Dot.StreamObject
 
 		internal Condition(EntityMap map) { this.map = map; }
 
-		internal string Table { get { return map.Table; } }
-
 		public void Equals(string column, string value) { Add(column, " = ", value); }
 		public void GreaterThan(string column, string value) { Add(column, " > ", value); }
 		public void LessThan(string column, string value) { Add(column, " < ", value); }

@@ -139,6 +139,8 @@ namespace Ixlelin.Tests
 		{
 			Assert.Contains("PR_DT DataMiss", Save("UPDATE", "UPDATE", ""));
 			Assert.Contains("PR_DT DataNotFd", Save("UPDATE", "UPDATE", "PR000001-009"));
+			Sql("INSERT INTO ZZDATAPROFILE (LOGON_ID, TABLE_NAME, SECURITY_CODE1) VALUES ('U1', 'PRVDTLM', 'S9')");
+			Assert.Contains("PR_DT DataNotFd", Save("UPDATE", "UPDATE", "PR000001-001"));
 			Assert.Contains("PR_DT DataMiss", Event("DELETE", ""));
 			Assert.Contains("PR_DT DataNotFd", Event("DELETE", "PR000001-009"));
 			Assert.Equal(3L, Scalar("SELECT COUNT(*) FROM PRVDTLM"));
