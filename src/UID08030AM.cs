@@ -304,7 +304,7 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
 
         objRows.CommandText = objSps.SQLStatement;
 
-        objRows.Top = 10;
+        objRows.Top = objEventArgs.Top + 1;
         objRows.Open();   //開啟 cursor
 
         Wxf objWxf = new Wxf() ;

@@ -226,7 +226,7 @@ public class UID08030BM : BLogic
 
 		QueryRows queryRows = new QueryRows(Trans);
 		queryRows.CommandText = oZZQLite.SQLStatement;
-		queryRows.Top = 10;
+		queryRows.Top = objEventArgs.Top + 1;
 		queryRows.Open();
 
 		Wxf objWxf = new Wxf();

@@ -109,12 +109,15 @@ namespace Ixlelin.Tests
 			Wxf rows = model.Search(args, new UID08030AE()).Wxf;
 			Assert.Equal(new[] { "PR000010", "PR000012", "PR000014", "PR000016" }, rows.Rows.Select(r => r["PRVHDTM.PR_NO"]).ToArray());
 			Assert.Equal(ZZGeneral.Base64Encoder("PR_NO=PR000010"), rows.Rows[0]["PK_DATA"]);
+			Assert.Equal(13, model.Search(new XEventArgs { Top = 12 }, new UID08030AE()).Wxf.Rows.Count);
 
 			UID08030BM lines = new UID08030BM { Trans = new StreamContext(Db), ZZLOGON_ID = "U1" };
 			lines.Initialize();
 			XEventArgs all = new XEventArgs { Top = 1 };
 			Assert.Equal(new object[] { ZZGeneral.Base64Encoder("PR_DT=PR000002-001"), ZZGeneral.Base64Encoder("PR_DT=PR000003-001") },
 				lines.Search(all, new UID08030BE()).Wxf.Rows.Select(r => r["PK_DATA"]).ToArray());
+			Sql("INSERT INTO PRVDTLM (PR_DT, PR_NO, SERIAL_NO) WITH RECURSIVE n(i) AS (SELECT 2 UNION ALL SELECT i + 1 FROM n WHERE i < 12) SELECT 'PR000003-0' || printf('%02d', i), 'PR000003', i FROM n");
+			Assert.Equal(12, lines.Search(new XEventArgs { Top = 11 }, new UID08030BE()).Wxf.Rows.Count);
 			Revoke("UID08030B", "ACCESS");
 			UID08030BE refused = lines.Search(all, new UID08030BE());
 			Assert.Equal("NotAccessRight", refused.Exceptions.Single().Logistic);
