@@ -735,6 +735,7 @@ namespace Ixlelin.UserPanel
 			objPRINT.Process();
 			if (objPRINT.BTNS != null)
 			{
+				oWindow.AddToolBar(objPRINT.BTNS);
 			}
 			
 		

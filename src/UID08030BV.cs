@@ -624,6 +624,7 @@ namespace Ixlelin.UserPanel {
             objFunsBTNS.Trans = Trans;
             objFunsBTNS.DATA_STATUS_CODE = _UID08030BEntity.DATA_STATUS_CODE;
             objFunsBTNS.Process();
+            oWindow.AddToolBar(objFunsBTNS.BTNS);
 
             ZZBTNS objPrintBTNS = new ZZBTNS();
             objPrintBTNS.BTNS_CODE = "ADVANCE;UID08030B";
@@ -633,6 +634,7 @@ namespace Ixlelin.UserPanel {
             objPrintBTNS.Trans = Trans;
             objPrintBTNS.DATA_STATUS_CODE = _UID08030BEntity.DATA_STATUS_CODE;
             objPrintBTNS.Process();
+            oWindow.AddToolBar(objPrintBTNS.BTNS);
 
             oWindow.AddToolBar(objWebBTNS);
 

@@ -48,6 +48,13 @@ namespace Ixlelin.Tests
 			Assert.Contains("name=\"Txt_PRVHDTM_PR_NO\" readonly=\"readonly\"", adding);
 			Assert.Contains("formaction=\"UID08030A?ZZEventArgs=ADDNEW&amp;ZZEventStatus=VIEW\">Save", adding);
 			Assert.Matches("name=\"Txt_PRVHDTM_CTR_CODE\"[^>]*value=\"\"", adding);
+
+			Sql("INSERT INTO ZZBTNS (BTNS_CODE, BTN_CLASS_CODE, BTN_CODE, ORDINAL, BTN_NAME, EVENT_ARGS, VIEW_STATUS_CODE) VALUES ('ADVANCE;UID08030A', 'PRINT', 'P', 1, 'Print',"
+				+ " 'PRINT;PR', 'VIEW'), ('UID08030B_FUNS;Basic_VFS', 'FUNS', 'F', 1, 'Split line', 'SPLIT;LINE', 'VIEW'), ('ADVANCE;UID08030B', 'PRINT', 'P', 1, 'Print lines', 'PRINT;PR', 'VIEW')");
+			Assert.Contains("Print", Buttons(Header()));
+			string[] lines = Buttons(Page(new UID08030BUI(), "UID08030B", "ZZPANEL|UID08030A|XPR_NO=PR000002"));
+			Assert.Contains("Split line", lines);
+			Assert.Contains("Print lines", lines);
 		}
 
 		[Fact]
