@@ -838,7 +838,7 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
                 objUID08030BE.REQ_DATE = _Entity.REQ_DATE;
                 objUID08030BE.REQ_QTY = objMaterials.getDecimal("REQ_QTY_WASTAGE");
                     
-                objUID08030B.AddNew(objUID08030BE);
+                _Entity.Exceptions.AddRange(objUID08030B.AddNew(objUID08030BE).Exceptions);
                 pCntx ++ ;
             }
         }

@@ -36,6 +36,9 @@ namespace Ixlelin.Tests
 		{
 			Explode("PR000002", "IT3");
 			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM PRVDTLM"));
+			Revoke("UID08030B", "ADDNEW");
+			Assert.Contains("UID08030B NotAddnewRight", Explode("PR000001", "IT1"));
+			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM PRVDTLM"));
 		}
 	}
 }
