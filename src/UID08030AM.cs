@@ -311,9 +311,7 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
 
         objWxf.XDeclareStart();
 
-        AttributeMapping objAtrr;
-        foreach (AttributeMapping pObjAtrr in objSps.AttributeMappings) {
-            objAtrr = (AttributeMapping) pObjAtrr;
+        foreach (AttributeMapping objAtrr in objSps.AttributeMappings) {
             objWxf.XDeclare(objAtrr);
         }
 
@@ -334,9 +332,7 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
             object tempObj ;
             //讀出單筆記錄 
 
-            foreach (AttributeMapping pObjAtrr in objSps.AttributeMappings) {
-                objAtrr = (AttributeMapping) pObjAtrr;
-
+            foreach (AttributeMapping objAtrr in objSps.AttributeMappings) {
                  tempObj = objRows[iCntx];
 
                 objWxf[objAtrr.Name] = tempObj;
@@ -385,8 +381,8 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
 
         string sColumnName ;
         string sContent ;
-        string sPRIMARY_KEY ;
-        Condition childRetrieve ;
+        string sLookupColumn ;
+        Condition childCondition ;
         
         List<PRVHDTMEntity> eData;
         PRVHDTMEntity objData ;
@@ -443,12 +439,12 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
 
                     int i ;
                     for (i = 0 ; i < sColumnNames.Length ; i++ ) {
-                        sPRIMARY_KEY = sColumnNames[i];
+                        sLookupColumn = sColumnNames[i];
                         if (objEventArgs.Data.Count > 1) {
-                            childRetrieve = objCondition.NewCondition();
-                            childRetrieve.Expression(sPRIMARY_KEY, sContent);
+                            childCondition = objCondition.NewCondition();
+                            childCondition.Expression(sLookupColumn, sContent);
                         } else {
-                            objCondition.Expression(sPRIMARY_KEY, sContent);
+                            objCondition.Expression(sLookupColumn, sContent);
                         }
                     }
                     objRetrieveEntity.OrderBy("PR_NO", bOrderAsc); 
@@ -785,8 +781,7 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
                 List<EntityObject> childEntityContainer1 = Trans.RetrieveEntitys(childRetrieveEntity1);
 
                         for (int i = 0; i < childEntityContainer1.Count; i++) {
-                            PRVDTLMEntity childEntity = (PRVDTLMEntity)childEntityContainer1[i];
-                            Trans.DeleteEntity(childEntity);
+                            Trans.DeleteEntity(childEntityContainer1[i]);
                         }
 
                 //end related-file delete
@@ -813,15 +808,15 @@ if (Util.IsNullOrEmpty(_Entity.CTR_CODE))
     /// <returns></returns>
     public UID08030AE UserDefine(XEventArgs cMethod, UID08030AE _Entity) {
 
-        XExplosion objWovhUD = new XExplosion();
+        XExplosion objExplosion = new XExplosion();
 
-        objWovhUD.REQ_QTY = _Entity.REQ_QTY;
-        objWovhUD.ITEM_NO = _Entity.ITEM_NO;
+        objExplosion.REQ_QTY = _Entity.REQ_QTY;
+        objExplosion.ITEM_NO = _Entity.ITEM_NO;
 
-        objWovhUD.Process();
+        objExplosion.Process();
         int pCntx = 0;
 
-        foreach (VContexts objMaterials in objWovhUD.Purchase) {
+        foreach (VContexts objMaterials in objExplosion.Purchase) {
 		    if (objMaterials.getValue("INDENT_SERIAL") != "0.") {
                 UID08030BM objUID08030B = new UID08030BM();
                 UID08030BE objUID08030BE = new UID08030BE();
