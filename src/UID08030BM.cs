@@ -101,9 +101,9 @@ public class UID08030BM : BLogic
 				_Entity.Exceptions.Add(new LogisticException("ITEM_NO", "DataNotFd", _Entity.ITEM_NO));
 			}
 			else {
-				PARTBLMEntity JobStatusEntity = (PARTBLMEntity)objEntityContainer[0];
-				if (JobStatusEntity.Verified == true) {
-					_Entity.ITEM_NO = JobStatusEntity.ITEM_NO;
+				PARTBLMEntity oPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+				if (oPARTBLMEntity.Verified == true) {
+					_Entity.ITEM_NO = oPARTBLMEntity.ITEM_NO;
 				}
 				else {
 					_Entity.Exceptions.Add(new LogisticException("ITEM_NO", "DataNotFd", _Entity.ITEM_NO));
@@ -124,9 +124,9 @@ public class UID08030BM : BLogic
 				_Entity.Exceptions.Add(new LogisticException("ITEM_NO", "DataNotFd", _Entity.ITEM_NO));
 			}
 			else {
-				PARTBLMEntity PARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
-				if (PARTBLMEntity.Verified == true) {
-					_Entity.ITEM_NO = PARTBLMEntity.ITEM_NO;
+				PARTBLMEntity oPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+				if (oPARTBLMEntity.Verified == true) {
+					_Entity.ITEM_NO = oPARTBLMEntity.ITEM_NO;
 				}
 				else {
 					_Entity.Exceptions.Add(new LogisticException("ITEM_NO", "DataNotFd", _Entity.ITEM_NO));
@@ -231,8 +231,7 @@ public class UID08030BM : BLogic
 
 		Wxf objWxf = new Wxf();
 		objWxf.XDeclareStart();
-		foreach(AttributeMapping _AttributeMapping in oZZQLite.AttributeMappings) {
-			AttributeMapping objAttributeMapping = _AttributeMapping;
+		foreach(AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings) {
 			objWxf.XDeclare(objAttributeMapping);
 		}
 		objWxf.XDeclareFinal();
@@ -250,8 +249,7 @@ public class UID08030BM : BLogic
 			P_DATA = "";
 			objWxf.AddNew();
 			xColumn = 0;
-			foreach(AttributeMapping _AttributeMapping in oZZQLite.AttributeMappings) {
-				AttributeMapping objAttributeMapping = _AttributeMapping;
+			foreach(AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings) {
 				// queryRows columns are read by position, so AttributeMappings must stay in the
 				// same order as the select list built by Make.
 				vData = queryRows[xColumn];
@@ -446,14 +444,14 @@ public class UID08030BM : BLogic
 				ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
 				if (objEntityContainer.Count > 0)
 				{
-					PARTBLMEntity JobStatusEntity = (PARTBLMEntity)objEntityContainer[0];
-					if (JobStatusEntity.Verified == true)
+					PARTBLMEntity oPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+					if (oPARTBLMEntity.Verified == true)
 					{
 						// J010:預將名稱單位顯示在畫面
-						_Entity.ITEM_NO = JobStatusEntity.ITEM_NO;
-						_Entity.ITEM_NAME01 = JobStatusEntity.ITEM_NAME01;
-						_Entity.ITEM_NAME02 = JobStatusEntity.ITEM_NAME02;
-						_Entity.UOM_CODE = JobStatusEntity.UOM_CODE;
+						_Entity.ITEM_NO = oPARTBLMEntity.ITEM_NO;
+						_Entity.ITEM_NAME01 = oPARTBLMEntity.ITEM_NAME01;
+						_Entity.ITEM_NAME02 = oPARTBLMEntity.ITEM_NAME02;
+						_Entity.UOM_CODE = oPARTBLMEntity.UOM_CODE;
 					}
 					else
 					{
@@ -492,7 +490,7 @@ public class UID08030BM : BLogic
 			return _Entity;
 		}
 
-		PRVDTLMEntity RRVDTLMEntity_n = new PRVDTLMEntity();
+		PRVDTLMEntity PRVDTLMEntity_n = new PRVDTLMEntity();
 		ZZHDKeyLib objZZHDKeyLib = new ZZHDKeyLib();
 		// 啟動交易關鍵項目查庫             
 		objZZHDKeyLib.Trans = Trans;
@@ -505,55 +503,55 @@ public class UID08030BM : BLogic
 		int iSeqNo = objZZHDKeyLib.LAST_NO;
 		_Entity.PR_DT = objZZHDKeyLib.DT_NO;
 
-		RRVDTLMEntity_n.PR_DT = _Entity.PR_DT;
+		PRVDTLMEntity_n.PR_DT = _Entity.PR_DT;
 		// If a row already exists with the generated PR_DT key, nothing is inserted and DataExist
 		// is returned.
-		Trans.RetrieveEntity(RRVDTLMEntity_n);
-		if(RRVDTLMEntity_n.Verified) {
+		Trans.RetrieveEntity(PRVDTLMEntity_n);
+		if(PRVDTLMEntity_n.Verified) {
 			_Entity.Exceptions.Add(new LogisticException("PR_DT", "DataExist", _Entity.PR_DT));
 			return _Entity;
 		}
 
-		RRVDTLMEntity_n.ZADD_DATE = DateTime.Now;
-		RRVDTLMEntity_n.ZADD_USER = this.ZZLOGON_ID;
+		PRVDTLMEntity_n.ZADD_DATE = DateTime.Now;
+		PRVDTLMEntity_n.ZADD_USER = this.ZZLOGON_ID;
 		// Verify switched the permission table to PARTBLM, so it is set back to PRVDTLM and
 		// reloaded before the security codes for the new row are read.
 		_DataPermission.TABLE_NAME = "PRVDTLM";
 		_DataPermission.DataAccessRight();
-		RRVDTLMEntity_n.ZSECURITY_CODE1 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE1");
-		RRVDTLMEntity_n.ZSECURITY_CODE2 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE2");
-		RRVDTLMEntity_n.ZSECURITY_CODE3 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE3");
-		RRVDTLMEntity_n.ZSECURITY_CODE4 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE4");
-		RRVDTLMEntity_n.ZSECURITY_CODE5 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE5");
-		RRVDTLMEntity_n.ZSECURITY_CODE6 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE6");
+		PRVDTLMEntity_n.ZSECURITY_CODE1 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE1");
+		PRVDTLMEntity_n.ZSECURITY_CODE2 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE2");
+		PRVDTLMEntity_n.ZSECURITY_CODE3 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE3");
+		PRVDTLMEntity_n.ZSECURITY_CODE4 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE4");
+		PRVDTLMEntity_n.ZSECURITY_CODE5 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE5");
+		PRVDTLMEntity_n.ZSECURITY_CODE6 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE6");
 		// The security codes and right are taken from the creating user's access profile. Update
 		// never changes them afterwards.
-		RRVDTLMEntity_n.ZSECURITY_RIGHT = _DataPermission.ACCESS_AUTH.getInteger  ("SECURITY_RIGHT");
+		PRVDTLMEntity_n.ZSECURITY_RIGHT = _DataPermission.ACCESS_AUTH.getInteger  ("SECURITY_RIGHT");
 
-		_Entity.UZADD_DATE = _Convert.ToDateTimeString(RRVDTLMEntity_n.ZADD_DATE);
-		_Entity.UZADD_USER = RRVDTLMEntity_n.ZADD_USER;
-		_Entity.UZCHG_DATE = _Convert.ToDateTimeString(RRVDTLMEntity_n.ZCHG_DATE);
-		_Entity.UZCHG_USER = RRVDTLMEntity_n.ZCHG_USER;
+		_Entity.UZADD_DATE = _Convert.ToDateTimeString(PRVDTLMEntity_n.ZADD_DATE);
+		_Entity.UZADD_USER = PRVDTLMEntity_n.ZADD_USER;
+		_Entity.UZCHG_DATE = _Convert.ToDateTimeString(PRVDTLMEntity_n.ZCHG_DATE);
+		_Entity.UZCHG_USER = PRVDTLMEntity_n.ZCHG_USER;
 
-		_Entity.USECURITY_CODE1 = RRVDTLMEntity_n.ZSECURITY_CODE1;
-		_Entity.USECURITY_CODE2 = RRVDTLMEntity_n.ZSECURITY_CODE2;
-		_Entity.USECURITY_CODE3 = RRVDTLMEntity_n.ZSECURITY_CODE3;
-		_Entity.USECURITY_CODE4 = RRVDTLMEntity_n.ZSECURITY_CODE4;
-		_Entity.USECURITY_CODE5 = RRVDTLMEntity_n.ZSECURITY_CODE5;
-		_Entity.USECURITY_CODE6 = RRVDTLMEntity_n.ZSECURITY_CODE6;
+		_Entity.USECURITY_CODE1 = PRVDTLMEntity_n.ZSECURITY_CODE1;
+		_Entity.USECURITY_CODE2 = PRVDTLMEntity_n.ZSECURITY_CODE2;
+		_Entity.USECURITY_CODE3 = PRVDTLMEntity_n.ZSECURITY_CODE3;
+		_Entity.USECURITY_CODE4 = PRVDTLMEntity_n.ZSECURITY_CODE4;
+		_Entity.USECURITY_CODE5 = PRVDTLMEntity_n.ZSECURITY_CODE5;
+		_Entity.USECURITY_CODE6 = PRVDTLMEntity_n.ZSECURITY_CODE6;
 
-		RRVDTLMEntity_n.PR_NO = _Entity.PR_NO;
-		RRVDTLMEntity_n.PR_DT = _Entity.PR_DT;
-		RRVDTLMEntity_n.ITEM_NO = _Entity.ITEM_NO;
-		RRVDTLMEntity_n.REQ_QTY = _Entity.REQ_QTY;
-		RRVDTLMEntity_n.REQ_DATE = _Entity.REQ_DATE;
-		RRVDTLMEntity_n.PR_RMKS = _Entity.PR_RMKS;
-		RRVDTLMEntity_n.SERIAL_NO = iSeqNo;
+		PRVDTLMEntity_n.PR_NO = _Entity.PR_NO;
+		PRVDTLMEntity_n.PR_DT = _Entity.PR_DT;
+		PRVDTLMEntity_n.ITEM_NO = _Entity.ITEM_NO;
+		PRVDTLMEntity_n.REQ_QTY = _Entity.REQ_QTY;
+		PRVDTLMEntity_n.REQ_DATE = _Entity.REQ_DATE;
+		PRVDTLMEntity_n.PR_RMKS = _Entity.PR_RMKS;
+		PRVDTLMEntity_n.SERIAL_NO = iSeqNo;
 		_Entity.SERIAL_NO = iSeqNo;
 
 		// The row is saved before the item lookup, so a missing item master only affects the
 		// displayed names and never the insert.
-		Trans.SaveChanges(RRVDTLMEntity_n);
+		Trans.SaveChanges(PRVDTLMEntity_n);
 
 		//PARTBLM
 		ZZTrace.Debug(ZFILE_NAME, "_Entity.ITEM_NO=" + _Entity.ITEM_NO);
@@ -569,13 +567,13 @@ public class UID08030BM : BLogic
 			objEntityContainer = Trans.RetrieveEntitys(objRetrieveEntity);
 			ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
 			if (objEntityContainer.Count > 0) {
-				PARTBLMEntity PARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
-				if (PARTBLMEntity.Verified == true) {
+				PARTBLMEntity oPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+				if (oPARTBLMEntity.Verified == true) {
 					// J010:預將名稱單位顯示在畫面
-					_Entity.ITEM_NO = PARTBLMEntity.ITEM_NO;
-					_Entity.ITEM_NAME01 = PARTBLMEntity.ITEM_NAME01;
-					_Entity.ITEM_NAME02 = PARTBLMEntity.ITEM_NAME02;
-					_Entity.UOM_CODE = PARTBLMEntity.UOM_CODE;
+					_Entity.ITEM_NO = oPARTBLMEntity.ITEM_NO;
+					_Entity.ITEM_NAME01 = oPARTBLMEntity.ITEM_NAME01;
+					_Entity.ITEM_NAME02 = oPARTBLMEntity.ITEM_NAME02;
+					_Entity.UOM_CODE = oPARTBLMEntity.UOM_CODE;
 				}
 				else {
 				}
@@ -629,8 +627,8 @@ public class UID08030BM : BLogic
 				oPRVDTLMEntity.ZCHG_DATE = DateTime.Now;
 				oPRVDTLMEntity.ZCHG_USER = this.ZZLOGON_ID;
 
-				// PR_NO, SERIAL_NO and the security codes are not taken from input here except
-				// PR_NO. SERIAL_NO and the creation fields keep their stored values.
+				// Only the fields below are taken from the input; SERIAL_NO, the creation fields and
+				// the security codes keep their stored values.
 				oPRVDTLMEntity.PR_NO = _Entity.PR_NO;
 				oPRVDTLMEntity.PR_DT = _Entity.PR_DT;
 				oPRVDTLMEntity.ITEM_NO = _Entity.ITEM_NO;
@@ -654,13 +652,13 @@ public class UID08030BM : BLogic
 					objEntityContainer = Trans.RetrieveEntitys(objRetrieveEntity);
 					ZZTrace.Debug(ZFILE_NAME, "PARTBLM" + objEntityContainer.Count);
 					if (objEntityContainer.Count > 0) {
-						PARTBLMEntity PARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
-						if (PARTBLMEntity.Verified == true) {
+						PARTBLMEntity oPARTBLMEntity = (PARTBLMEntity)objEntityContainer[0];
+						if (oPARTBLMEntity.Verified == true) {
 							// J010:預將名稱單位顯示在畫面
-							_Entity.ITEM_NO = PARTBLMEntity.ITEM_NO;
-							_Entity.ITEM_NAME01 = PARTBLMEntity.ITEM_NAME01;
-							_Entity.ITEM_NAME02 = PARTBLMEntity.ITEM_NAME02;
-							_Entity.UOM_CODE = PARTBLMEntity.UOM_CODE;
+							_Entity.ITEM_NO = oPARTBLMEntity.ITEM_NO;
+							_Entity.ITEM_NAME01 = oPARTBLMEntity.ITEM_NAME01;
+							_Entity.ITEM_NAME02 = oPARTBLMEntity.ITEM_NAME02;
+							_Entity.UOM_CODE = oPARTBLMEntity.UOM_CODE;
 						}
 						else {
 						}
