@@ -314,7 +314,6 @@ namespace Ixlelin.UserPanel
 			_UID08030AV.OnInit(objHttpContext);
 
 			DbName = _UID08030AV.DbName;
-			DbName = _UID08030AV.DbName;
 			
 			ZZEventArgs = _UID08030AV.ZZEventArgs;
 			

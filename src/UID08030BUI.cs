@@ -89,14 +89,14 @@ namespace Ixlelin.UserPanel
                 {
                 // Event options arrive as "name=value" pairs joined by '|', with values
                 // Base64-encoded, matching the PK_DATA format of the entity.
-                Spliter p;       
-                p = new Spliter(_UID08030BV.ZZEventOpts);
-                p.Separator = '|';
-                p.Separatorb = '=';
-                p.DecodeBase64 = true;
-                p.Split();
+                Spliter oSpliter;       
+                oSpliter = new Spliter(_UID08030BV.ZZEventOpts);
+                oSpliter.Separator = '|';
+                oSpliter.Separatorb = '=';
+                oSpliter.DecodeBase64 = true;
+                oSpliter.Split();
                     
-                oEntity.PR_DT = p["PR_DT"];
+                oEntity.PR_DT = oSpliter["PR_DT"];
                 }
 	                 
  
@@ -327,8 +327,6 @@ namespace Ixlelin.UserPanel
 			// The view must read the request first; DbName, event args and the logon id are copied
 			// from it afterwards.
 			_UID08030BV.OnInit(objHttpContext);
-            base.DbName = _UID08030BV.DbName;
-
 			base.DbName = _UID08030BV.DbName;
 
 			base.ZZEventArgs = _UID08030BV.ZZEventArgs;
