@@ -5,7 +5,7 @@ using Dot.StreamObject;
 namespace Ixlelin.UserPanel
 {
 	/// <summary>
-	/// UID08030AE - PRVHDT Order Detail Profile
+	/// UID08030AE - PRVHDTM purchase requisition header
 	/// </summary>
 	public class UID08030AE : EntityObject
 	{

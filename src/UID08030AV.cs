@@ -662,7 +662,6 @@ namespace Ixlelin.UserPanel
 			// values.
 			objPRVHDTM_XUID_CODE.Text = "UID08030A";
 			oXForm.AuthObject(objPRVHDTM_XUID_CODE);
-			_Captions.Caption(UID_CODE,"lbl_XUID_CODE");
 		
                     // Dependencies are read only after all fields exist, so rules can refer to
                     // user-defined fields as well.

@@ -78,7 +78,7 @@ namespace Ixlelin.UserPanel {
 			_UID08030BEntity.PR_DT = _Convert.ToString(objPRVDTLM_PR_DT.Text);
 			// PR_DT may be seeded from the request value lnk_PRVDTLM_PR_DT only on the first
 			// request, when IsPostBack is empty. On postbacks the posted textbox value is kept, so
-			// a link can preset the date without overriding what the user later submits.
+			// a link can preset the line without overriding what the user later submits.
 			if (_STATUS_DATA["IsPostBack"] == "")
 			{
 				if (ZZGeneral.XRequest("lnk_PRVDTLM_PR_DT") != "")
@@ -170,14 +170,14 @@ namespace Ixlelin.UserPanel {
 			_DocsPermission.Trans = Trans;
 
 			/////////////////////////////////////////////
-			dbTab objTabFinds = new dbTab();
-			objTabFinds.UID_CODE = UID_CODE;
-			objTabFinds.Trans = Trans;
+			dbTab objdbTab = new dbTab();
+			objdbTab.UID_CODE = UID_CODE;
+			objdbTab.Trans = Trans;
 			// Create must run before Panels is read, since the panels come from the tab definition
 			// for this UID_CODE.
-			objTabFinds.Create();
+			objdbTab.Create();
 			//
-			objWebPanels = objTabFinds.Panels;
+			objWebPanels = objdbTab.Panels;
 			oWindow.AddPanels(objWebPanels);
 			oWindow.Trans = Trans;
 			oWindow.ZZLiveBlock = ZZLiveBlock;
@@ -561,7 +561,6 @@ namespace Ixlelin.UserPanel {
 			// hand if the screen code changes.
 			objPRVDTLM_XUID_CODE.Text = "UID08030B";
 			oXForm.AuthObject(objPRVDTLM_XUID_CODE);
-			_Captions.Caption(UID_CODE,"lbl_XUID_CODE");
 			///
 			objDepend.Process();
 			oXForm.AddXDepend(objDepend.Depends);
